@@ -32,7 +32,7 @@ public class CarUI : MonoBehaviour {
 	public void Brake(){
 		// Brake lights exist only on pickup-truck levels (1 to 4, 13 and 14). brakeLight belongs
 		// to car 1 and brakeLight2 to car 4.
-		if(PlayerPrefs.GetInt("levelSelected",1)==1 ||PlayerPrefs.GetInt("levelSelected",1)==2 ||PlayerPrefs.GetInt("levelSelected",1)==3 ||PlayerPrefs.GetInt("levelSelected",1)==4 ||PlayerPrefs.GetInt("levelSelected",1)==13 ||PlayerPrefs.GetInt("levelSelected",1)==14){
+		if(PlayerPrefs.GetInt("LevelSelected",1)==1 ||PlayerPrefs.GetInt("LevelSelected",1)==2 ||PlayerPrefs.GetInt("LevelSelected",1)==3 ||PlayerPrefs.GetInt("LevelSelected",1)==4 ||PlayerPrefs.GetInt("LevelSelected",1)==13 ||PlayerPrefs.GetInt("LevelSelected",1)==14){
 			if(PlayerPrefs.GetInt("carSelected",1)==1){
 				brakeLight.SetActive(true);
 			}
@@ -47,7 +47,7 @@ public class CarUI : MonoBehaviour {
 	/// Must mirror the checks in Brake, or a brake light can stay lit after release.
 	/// </summary>
 	public void NoBrake(){
-		if(PlayerPrefs.GetInt("levelSelected",1)==1 ||PlayerPrefs.GetInt("levelSelected",1)==2 ||PlayerPrefs.GetInt("levelSelected",1)==3 ||PlayerPrefs.GetInt("levelSelected",1)==4 ||PlayerPrefs.GetInt("levelSelected",1)==13 ||PlayerPrefs.GetInt("levelSelected",1)==14){
+		if(PlayerPrefs.GetInt("LevelSelected",1)==1 ||PlayerPrefs.GetInt("LevelSelected",1)==2 ||PlayerPrefs.GetInt("LevelSelected",1)==3 ||PlayerPrefs.GetInt("LevelSelected",1)==4 ||PlayerPrefs.GetInt("LevelSelected",1)==13 ||PlayerPrefs.GetInt("LevelSelected",1)==14){
 			if(PlayerPrefs.GetInt("carSelected",1)==1){
 				brakeLight.SetActive(false);
 			}

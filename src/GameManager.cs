@@ -35,8 +35,7 @@ public class GameManager : MonoBehaviour {
 	// Use this for initialization
 	
 	void Awake () {
-		// The key is "LevelSelected" with a capital L, matching LevelSelection. CarUI reads
-		// "levelSelected" instead.
+		// The key is "LevelSelected" with a capital L, matching LevelSelection.
 		LevelNum = PlayerPrefs.GetInt("LevelSelected",1);
 		// Levels 1 and 3 begin on foot, so the player and player camera are active and truck
 		// controls hidden. Start later turns off truckCam.

@@ -69,8 +69,12 @@ public class LevelSelection : MonoBehaviour {
 		}
 	}
 	public void changeSpr(int i){
+		btns[i].GetComponent<Image>().sprite = sprites[i];
 	}
 	public void changeSpr1(){
+		for(int a = 0; a< btns.Length; a++){
+			btns[a].GetComponent<Image>().sprite = sprites1[a];
+		}
 	}
 	public void back(){
 		// Back leaves to scene 0 from the level panel, but from the weather panel it returns to

@@ -19,6 +19,7 @@ public class MainMenu : MonoBehaviour {
     /// </summary>
     public void Start()
     {
+        sounds = PlayerPrefs.GetInt("Sound", 1) == 1;
         if (PlayerPrefs.GetInt("Sound", 1) == 1)
         {
             onBtn.GetComponent<Image>().sprite = onSpr;
