@@ -72,7 +72,9 @@ public partial class Host
                     break;
                 case "stay" when a.Length == 4:
                     var (zone, body) = (Need(a[1]), Need(a[2]));
-                    for (int f = Frames(a[3]); f > 0; f--) Engine.Frame(FrameLength, () => Engine.Trigger(zone, body, "OnTriggerStay"));
+                    bool touched = false;
+                    for (int f = Frames(a[3]); f > 0; f--) Engine.Frame(FrameLength, () => touched |= Engine.Trigger(zone, body, "OnTriggerStay"));
+                    if (!touched) Console.WriteLine("no contact");
                     break;
                 case "wait" when a.Length == 2:
                     for (int f = Frames(a[1]); f > 0; f--) Engine.Frame(FrameLength);
@@ -99,10 +101,10 @@ public partial class Host
 
     static int Frames(string seconds) => (int)Math.Round(float.Parse(seconds, CultureInfo.InvariantCulture) / FrameLength);
 
-    /// <summary>One line: active or not, position, a Text's text, an Image's fill, a Button's interactable, its scripts' number, bool and text fields.</summary>
+    /// <summary>One line: active or not, position, rotation, a Text's text, an Image's fill, a Button's interactable, its scripts' number, bool and text fields.</summary>
     static string Show(GameObject g)
     {
-        var parts = new List<string> { g.name, "active=" + g.activeInHierarchy, "pos=" + g.transform.position };
+        var parts = new List<string> { g.name, "active=" + g.activeInHierarchy, "pos=" + g.transform.position, "rot=" + g.transform.eulerAngles };
         if (g.GetComponent<Text>() is Text t) parts.Add("text=\"" + t.text + "\"");
         if (g.GetComponent<Image>() is Image i) parts.Add("fill=" + i.fillAmount + " sprite=" + i.sprite?.name);
         if (g.GetComponent<Button>() is Button b) parts.Add("interactable=" + b.interactable);
