@@ -348,7 +348,7 @@ namespace UnityEngine
             time += Time.deltaTime;
             physics?.Invoke();
             var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-            foreach (var b in live.Where(Live).ToList())
+            foreach (var b in live)
                 if (Live(b) && !b.started) { b.started = true; Call(b, "Start"); }
             foreach (var b in live)
                 if (Live(b)) Call(b, "Update");
