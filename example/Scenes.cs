@@ -170,8 +170,8 @@ public partial class Host
         gm.carLoaderContainer = Obj("carLoader", gm.Container, false);
         gm.oilContainer = Obj("oil", gm.Container, false);
         gm.animalContainer = Obj("animals", gm.Container, false);
-        gm.carCollection = Add<StartGame>("CarCollection").gameObject;
-        gm.carCollection.GetComponent<StartGame>().cars = new GameObject[1];
+        var carCollection = Add<StartGame>("CarCollection");
+        (carCollection.cars, gm.carCollection) = (new GameObject[1], carCollection.gameObject);
 
         // The player on foot: child 0 its marker, the carried box (playerBox) and boxes (playerBoxes).
         var player = gm.player = Obj("Player", null, false);
