@@ -101,13 +101,14 @@ public partial class Host
 
     static int Frames(string seconds) => (int)Math.Round(float.Parse(seconds, CultureInfo.InvariantCulture) / FrameLength);
 
-    /// <summary>One line: active or not, position, rotation, a Text's text, an Image's fill, a Button's interactable, its scripts' number, bool and text fields.</summary>
+    /// <summary>One line: active or not, position, rotation, a Text's text, an Image's fill, a Button's interactable, a Rigidbody's constraints, its scripts' number, bool and text fields.</summary>
     static string Show(GameObject g)
     {
         var parts = new List<string> { g.name, "active=" + g.activeInHierarchy, "pos=" + g.transform.position, "rot=" + g.transform.eulerAngles };
         if (g.GetComponent<Text>() is Text t) parts.Add("text=\"" + t.text + "\"");
         if (g.GetComponent<Image>() is Image i) parts.Add("fill=" + i.fillAmount + " sprite=" + i.sprite?.name);
         if (g.GetComponent<Button>() is Button b) parts.Add("interactable=" + b.interactable);
+        if (g.GetComponent<Rigidbody>() is Rigidbody r) parts.Add("constraints=" + r.constraints + " kinematic=" + r.isKinematic);
         foreach (var s in g.GetComponents<MonoBehaviour>())
             foreach (var f in s.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (f.FieldType == typeof(int) || f.FieldType == typeof(float) || f.FieldType == typeof(bool) || f.FieldType == typeof(string))

@@ -38,7 +38,9 @@ public class EndPoint : MonoBehaviour {
 			
 	}
 	void OnTriggerExit(Collider col){
-		ParkingImage.fillAmount = 0;
+		if (col.gameObject.name == "CarCollider") {
+			ParkingImage.fillAmount = 0;
+		}
 		
 	}
 	void park(){
@@ -102,8 +104,7 @@ public class EndPoint : MonoBehaviour {
 
 		carControls.SetActive(true);
 		car.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-		// Constraints are cleared but the body is left kinematic.
-		car.GetComponent<Rigidbody>().isKinematic = true;
+		car.GetComponent<Rigidbody>().isKinematic = false;
 		yield return new WaitForSeconds(2);
 		charctr.SetActive(false);
 		// On the last zone, no next zone is enabled.

@@ -40,7 +40,10 @@ public class PickCharacter : MonoBehaviour {
     }
     void OnTriggerExit(Collider col)
     {
-        ParkingImage.fillAmount = 0;
+        if (col.gameObject.name == "CarCollider")
+        {
+            ParkingImage.fillAmount = 0;
+        }
 
     }
     /// <summary>

@@ -50,7 +50,7 @@ public class Picked : MonoBehaviour {
 
         // Lifts the FreezePosition that PickCharacter.park applied.
         transform.root.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-        transform.root.GetComponent<Rigidbody>().isKinematic = true;
+        transform.root.GetComponent<Rigidbody>().isKinematic = false;
         // Brings back the countdown that park hid.
         GM.timer.SetActive(true);
         cam1.gameObject.SetActive(true);

@@ -63,8 +63,10 @@ public class truckEndPoint : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        // Any collider leaving the trigger resets the progress, not only carCollider.
-        ParkingImage.fillAmount = 0f;
+        if (col.gameObject.name == "carCollider")
+        {
+            ParkingImage.fillAmount = 0f;
+        }
     }
 
     void park()

@@ -397,14 +397,15 @@ public class JobTests
         Type("enter boardTrigger passenger", "wait 1.6");
         Assert.Equal(Get("doorOpen").transform.position, door.position);
         Type("wait 0.6");
-        Assert.Equal((false, true, true, true, false), (On("passenger"), On("timer"), On("truckControls"), On("truckCam"), On("pick")));
+        var body = Get("Car").GetComponent<Rigidbody>();
+        Assert.Equal((false, true, true, true, false, false), (On("passenger"), On("timer"), On("truckControls"), On("truckCam"), On("pick"), body.isKinematic));
         Type("wait 0.3");
         Assert.Equal(new Vector3(0.258f, 0.241f, 0.193f), door.localPosition);
         Assert.Contains("characters 1", Type("stay dropZone CarCollider 3.1"));
         var passenger = Get("passengerTemplate(Clone)");
         Assert.Equal((true, true, "Untagged", false), (passenger.activeSelf, passenger.GetComponent<Animator>().GetBool("exit"), passenger.tag, On("truckControls")));
         Type("wait 2.1");
-        Assert.Equal((new Vector3(0.258f, 0.241f, 0.193f), true), (door.localPosition, On("truckControls")));
+        Assert.Equal((new Vector3(0.258f, 0.241f, 0.193f), true, false), (door.localPosition, On("truckControls"), body.isKinematic));
         Type("wait 2");
         Assert.Equal((false, true), (passenger.activeSelf, On("truckEndPoint")));
     }
