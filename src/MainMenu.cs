@@ -118,6 +118,7 @@ public class MainMenu : MonoBehaviour {
     }
     public void soundOff()
     {
+        sounds = false;
         sound.SetActive(false);
         PlayerPrefs.SetInt("Sound", 0);
     }
