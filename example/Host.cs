@@ -101,7 +101,7 @@ public partial class Host
 
     static int Frames(string seconds) => (int)Math.Round(float.Parse(seconds, CultureInfo.InvariantCulture) / FrameLength);
 
-    /// <summary>One line: active or not, position, rotation, a Text's text, an Image's fill, a Button's interactable, a Rigidbody's constraints, its scripts' number, bool and text fields.</summary>
+    /// <summary>One line: active or not, position, rotation, a Text's text, an Image's fill, a Button's interactable, a Rigidbody's constraints and kinematic flag, its scripts' number, bool and text fields.</summary>
     static string Show(GameObject g)
     {
         var parts = new List<string> { g.name, "active=" + g.activeInHierarchy, "pos=" + g.transform.position, "rot=" + g.transform.eulerAngles };
