@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of shared/JOBS.md, typed into the console host as a player would.</summary>
+/// <summary>The game's jobs, typed into the console host as a player would.</summary>
 public class JobTests
 {
     readonly StringWriter output = new();
@@ -62,7 +62,7 @@ public class JobTests
     static AxisCarController Controls(string vehicle) => Get(vehicle).GetComponent<AxisCarController>();
 
     [Fact]
-    public void J1_SplashPlaysItsTwoSoundsThenGivesWayOnlyOnce()
+    public void SplashPlaysItsTwoSoundsThenGivesWayOnlyOnce()
     {
         var o = Type("wait 3.1");
         Assert.Contains("sound splash1 at volume 1", o);
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_MenuAppliesSavedSoundAndPollsChartboostUntilAnInterstitialShows()
+    public void MenuAppliesSavedSoundAndPollsChartboostUntilAnInterstitialShows()
     {
         PlayerPrefs.SetInt("Sound", 0);
         var o = Type("wait 2");
@@ -86,7 +86,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_PlayShowsLoadingThenLevelSelectionTwoSecondsLater()
+    public void PlayShowsLoadingThenLevelSelectionTwoSecondsLater()
     {
         Assert.Contains("ads: interstitial LevelSelection", Type("click Play"));
         Assert.True(On("loading"));
@@ -95,7 +95,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_MoreRateAndPrivacyOpenTheirPages()
+    public void MoreRateAndPrivacyOpenTheirPages()
     {
         var o = Type("click More", "click Rate", "click privacy");
         Assert.Contains("open https://play.google.com/store/apps/dev?id=", o);
@@ -104,7 +104,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_SettingsAndTheSoundToggle_AlsoAfterARestartWithSoundOff()
+    public void SettingsAndTheSoundToggle_AlsoAfterARestartWithSoundOff()
     {
         Type("wait 3.1", "press Shop", "press Settings", "click Settings", "press soundOff");
         Assert.True(On("soundPanel"));
@@ -123,14 +123,14 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_ShopOpensTheCarShop()
+    public void ShopOpensTheCarShop()
     {
         Assert.Contains("scene 2 loaded", Type("click Shop"));
         Assert.True(On("CarSelection"));
     }
 
     [Fact]
-    public void J7_VideoAdsInitialiseAfterThreeSecondsAndStayAcrossScenes()
+    public void VideoAdsInitialiseAfterThreeSecondsAndStayAcrossScenes()
     {
         Assert.DoesNotContain("initialised", Type("wait 2.9"));
         Assert.Contains("ads: video service initialised", Type("wait 0.2"));
@@ -141,7 +141,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_LevelGridOpensUnlockedLevelsOnly()
+    public void LevelGridOpensUnlockedLevelsOnly()
     {
         PlayerPrefs.SetInt("UnlockedLevels", 2);
         Assert.Contains("ads: banner LevelSelection", Type("click Play", "wait 2.1"));
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_WeatherPanelStepsThroughThreeWeathersAndStartsTheLevel()
+    public void WeatherPanelStepsThroughThreeWeathersAndStartsTheLevel()
     {
         Type("click Play", "wait 2.1", "press Level1", "click weather");
         Assert.Equal((true, false, "backSpr", "level1Pressed"), (On("weatherPanel"), On("levelPanel"), Sprite("back"), Sprite("Level1")));
@@ -171,7 +171,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_CarShopSellsCarsForCoinsEarnedInLevels()
+    public void CarShopSellsCarsForCoinsEarnedInLevels()
     {
         for (int round = 0; round < 4; round++) Level(1, 1, Level1Round);
         Type("click Menu", "click Shop");
@@ -193,7 +193,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_TurntableTurnsEightDegreesASecond()
+    public void TurntableTurnsEightDegreesASecond()
     {
         Type("click Shop", "wait 1");
         Assert.InRange(Get("turntable").transform.eulerAngles.y, 7.5f, 8.5f);
@@ -208,7 +208,7 @@ public class JobTests
     [InlineData(13, 1, "PickupTruck truckCam", "playerEnter Park box1")]
     [InlineData(14, 4, "PickupTruck pickupSkin4 box3 box4 Park", "box1")]
     [InlineData(16, 2, "JointTruck jointSkin2 animals", "oil")]
-    public void J12_LevelSetsUpVehicleSkinCamerasControlsCargoAndObjective(int level, int car, string shown, string hidden)
+    public void LevelSetsUpVehicleSkinCamerasControlsCargoAndObjective(int level, int car, string shown, string hidden)
     {
         Level(level, car, "click HintOk");
         Assert.All(shown.Split(' '), n => Assert.True(On(n), n));
@@ -222,7 +222,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_FrozenUntilHintOk_PauseResumeRestartMenu()
+    public void FrozenUntilHintOk_PauseResumeRestartMenu()
     {
         Level(6, 2);
         Assert.Equal((0f, true), (Time.timeScale, On("objPanel")));
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_WithSoundSavedOffBothListenersStayOff()
+    public void WithSoundSavedOffBothListenersStayOff()
     {
         PlayerPrefs.SetInt("Sound", 0);
         Level(6, 2, "click HintOk", "click pause", "click Resume");
@@ -246,7 +246,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_LevelCompletePaysOnceUnlocksFromTheHighestLevelAndContinues()
+    public void LevelCompletePaysOnceUnlocksFromTheHighestLevelAndContinues()
     {
         PlayerPrefs.SetInt("UnlockedLevels", 8);
         var o = Level(6, 2, "click HintOk", "stay truckEndPoint carCollider 5.1");
@@ -266,14 +266,14 @@ public class JobTests
     [InlineData(5, "1:59")]
     [InlineData(14, "3:19")]
     [InlineData(16, "1:59")]
-    public void J14_CountdownLengthDependsOnTheLevel(int level, string afterOneSecond)
+    public void CountdownLengthDependsOnTheLevel(int level, string afterOneSecond)
     {
         Level(level, 1, "click HintOk", "wait 1.1");
         Assert.Equal(afterOneSecond, Text("timer"));
     }
 
     [Fact]
-    public void J14_TimeOverShowsTheFailPanel()
+    public void TimeOverShowsTheFailPanel()
     {
         Level(13, 1, "click HintOk", "wait 1.1");
         Assert.Equal("1:29", Text("timer"));
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_DrivingControlsReachTheVehicle_ParkPutsThePlayerOnFoot()
+    public void DrivingControlsReachTheVehicle_ParkPutsThePlayerOnFoot()
     {
         Level(2, 1, "click HintOk", "press accelerate", "press left", "click cameraChange");
         var truck = Controls("PickupTruck");
@@ -301,7 +301,7 @@ public class JobTests
     [Theory]
     [InlineData(2, 4, "brakeLight2")]
     [InlineData(5, 1, null)]
-    public void J15_BrakeLightFollowsTheLevelAndThePickupSkin(int level, int car, string light)
+    public void BrakeLightFollowsTheLevelAndThePickupSkin(int level, int car, string light)
     {
         Level(level, car, "click HintOk", "press brake");
         Assert.Equal(light == "brakeLight2", Get("brakeLight2").activeSelf);
@@ -309,7 +309,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_HoldingTheVehicleFiveSecondsInTheEndZoneCompletesTheLevel()
+    public void HoldingTheVehicleFiveSecondsInTheEndZoneCompletesTheLevel()
     {
         Level(6, 2, "click HintOk", "stay truckEndPoint carCollider 4.9", "leave truckEndPoint carCollider");
         Assert.Equal(0f, Get("ParkingImage").GetComponent<Image>().fillAmount);
@@ -320,7 +320,7 @@ public class JobTests
     [Theory]
     [InlineData(3, true)]
     [InlineData(2, false)]
-    public void J16_Level2CompletesOnlyWithAllThreeBoxesOnTheTruck(int boxesOnTruck, bool completes)
+    public void Level2CompletesOnlyWithAllThreeBoxesOnTheTruck(int boxesOnTruck, bool completes)
     {
         Level(2, 1, "click HintOk");
         for (int k = 1; k <= boxesOnTruck; k++) Type("enter box" + k + " carCollider");
@@ -332,7 +332,7 @@ public class JobTests
     [Theory]
     [InlineData(3, 3)]
     [InlineData(13, 2)]
-    public void J17_PlacingTheLevelsBoxesOnTheTruckCompletesIt(int level, int boxes)
+    public void PlacingTheLevelsBoxesOnTheTruckCompletesIt(int level, int boxes)
     {
         Level(level, 1, "click HintOk", level == 13 ? "wait 0" : "click playerEnter", "stay truckEndPoint carCollider 5.1", "wait 2.3");
         Assert.Equal((true, true, false, true, true), (On("Player"), On("playerCam"), On("truckControls"), On("crates"), On("playerControls")));
@@ -348,7 +348,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_OnLevel4TheParkedPlayerBringsAFallenBoxBack()
+    public void OnLevel4TheParkedPlayerBringsAFallenBoxBack()
     {
         Level(4, 1, "click HintOk", "enter box1 carCollider", "enter box2 carCollider", "enter box3 carCollider", "leave box2 carCollider",
             "click Park", "wait 2.3", "enter box1 Player");
@@ -363,7 +363,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_Level14DeliversBoxesToTwoMarkets()
+    public void Level14DeliversBoxesToTwoMarkets()
     {
         Level(14, 1, Level14Warehouse);
         Type("enter box1 carCollider", "enter box2 carCollider", "stay truckEndPoint1 carCollider 5.1");
@@ -375,7 +375,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_Level14FailsAtTheFirstMarketWithoutTwoBoxes()
+    public void Level14FailsAtTheFirstMarketWithoutTwoBoxes()
     {
         Level(14, 1, Level14Warehouse);
         Type("leave box3 carCollider", "leave box4 carCollider", "enter box1 carCollider", "stay truckEndPoint1 carCollider 5.1");
@@ -383,7 +383,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_PassengerBoardsAtThePickUpSpotAndLeavesAtTheDropOff()
+    public void PassengerBoardsAtThePickUpSpotAndLeavesAtTheDropOff()
     {
         Level(15, 1, "click HintOk", "stay pickSpot CarCollider 3.1");
         var time = Text("timer");
@@ -411,7 +411,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_GuidesTurnTowardTheirTargetsAndTheMinimapFollows()
+    public void GuidesTurnTowardTheirTargetsAndTheMinimapFollows()
     {
         Level(1, 1, "click HintOk");
         Get("truckEndPoint").transform.position = new Vector3(10, 5, 0);
